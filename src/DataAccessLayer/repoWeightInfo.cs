@@ -13,7 +13,7 @@ namespace DorreNex.DataAccessLayer
                 var recIDs = deleteCache.Select(r => r.ID).ToList();
                 // Links are removed before the items they point to, so no relation is left
                 // referencing a deleted weight item.
-                List<Models.TankInfoRelation> relations = db.TankInfoRelation.Where(r => recIDs.Contains(r.WeightInfoID)).ToList();
+                List<TankInfoRelation> relations = db.TankInfoRelation.Where(r => recIDs.Contains(r.WeightInfoID)).ToList();
                 // Captured before the relations are removed, since the compartment cleanup needs
                 // them and can no longer read them from the store.
                 List<int> compartmentIds = relations.Select(r => r.CompartmentID).Distinct().ToList();

@@ -33,7 +33,7 @@ namespace DorreNex.Logic.Extensions
                 return "0.000";
             }
 
-            if (double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out double value))
+            if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
             {
                 return value.ToString("F3", CultureInfo.InvariantCulture);
             }

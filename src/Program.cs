@@ -1,0 +1,9 @@
+namespace DorreNex
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DorreNex
+{
+    public class Serialized
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DorreNex
+{
+    public class SuperYachtData
+    {
+        public int ID { get; set; }
+    }
+}
