@@ -4,7 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build src/DorreNex.csproj -c Release
 dotnet build tests/Tests.csproj -c Release
-runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+runner="$(dotnet msbuild tests/Tests.csproj -getProperty:PkgXunit_runner_console)/tools/net48/xunit.console.exe"
 cd tests/bin/Release/net48
 # -noshadow: a shadow copy would leave SQLite.Interop.dll behind.
 xvfb-run -a mono "$runner" Tests.dll -noshadow

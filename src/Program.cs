@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Linq;
+using System.Windows.Forms;
 using DorreNex.DataAccessLayer;
 using DorreNex.Logic.Extensions;
+using DorreNex.Logic.Handlers;
 
 namespace DorreNex
 {
@@ -62,6 +66,8 @@ namespace DorreNex
                     Print(load.Key, v.Weight.ToF3(), v.LCGM.ToF3(), v.TCGM.ToF3(), v.VCGM.ToF3(), (v.LCGM / v.Weight).ToF3(), (v.TCGM / v.Weight).ToF3(), (v.VCGM / v.Weight).ToF3());
                 }
             },
+            ["report-pdf"] = a => Report(a, csPdfGenerator.generatePdf),
+            ["report-excel"] = a => Report(a, csExcelHandler.GenerateReport),
         };
 
         const string usage = @"Commands:
@@ -73,7 +79,8 @@ namespace DorreNex
   conditions YACHT_ID | condition-save YACHT_NAME TYPE WEIGHT LCG TCG VCG
   loadcases YACHT_ID | loadcase ID | lightship YACHT_ID TONNE LCG TCG VCG | loadcase-delete ID
   revision YACHT_ID
-  loads YACHT_ID [REVISION]";
+  loads YACHT_ID [REVISION]
+  report-pdf YACHT_NAME MARGIN PERSON_KG [detailed] | report-excel YACHT_NAME MARGIN PERSON_KG [detailed]";
 
         [STAThread]
         static int Main(string[] args)
@@ -85,6 +92,57 @@ namespace DorreNex
             }
             command(args.Skip(1).ToArray());
             return 0;
+        }
+
+        /// <summary>
+        /// Opens the company's yacht of that name, fills the summary the report builders read (one row
+        /// a category; they leave out its last three columns, the moments), draws the chart they read
+        /// beside the program, and hands both to the builder.
+        /// </summary>
+        internal static void Report(string[] a, Action<reportData> build)
+        {
+            string yachtName = a[0];
+            Yacht yacht;
+            using (analyticsEntities db = new analyticsEntities())
+                yacht = db.Yacht.First(y => y.Name == yachtName && y.CompanyID == csAppConfig.CompanyID);
+            csAppConfig.yachtId = yacht.ID;
+
+            var summary = new ListView();
+            foreach (string column in new[] { "Category", "Weight (Kg)", "Margin (%)", "Margin Weight (Kg)", "Weight With Margin (Kg)", "LCG", "TCG", "VCG", "LCG Moment", "TCG Moment", "VCG Moment" })
+                summary.Columns.Add(column);
+            foreach (Category category in repoCategory.GetRecords())
+            {
+                List<WeightInfo> records = repoWeightInfo.GetRecords(yacht.ID, category.Name);
+                var (lcg, tcg, vcg, _, total) = csDataHandler.GetAverageValues(records);
+                double weight = records.Sum(r => r.Weight);
+                summary.Items.Add(new ListViewItem(new[] { category.Name, weight.ToF3(), (weight == 0 ? 0 : (total - weight) / weight * 100).ToF3(), (total - weight).ToF3(), total.ToF3(),
+                    lcg.ToF3(), tcg.ToF3(), vcg.ToF3(), (total * lcg).ToF3(), (total * tcg).ToF3(), (total * vcg).ToF3() }));
+            }
+            DrawChart(summary.Items.Cast<ListViewItem>().Select(row => (row.Text, row.SubItems[4].Text.ToNum())).ToList());
+
+            build(new reportData { yachtName = yacht.Name, yachtID = yacht.ID, listView = summary, margin = a[1], personKg = a[2], isDetailed = a.Length > 3 && a[3] == "detailed" });
+        }
+
+        /// <summary>A bar a category: its weight with margin.</summary>
+        static void DrawChart(List<(string category, double weight)> bars)
+        {
+            using (var chart = new Bitmap(500, 340))
+            using (Graphics graphics = Graphics.FromImage(chart))
+            using (var font = new Font(FontFamily.GenericSansSerif, 8))
+            {
+                graphics.Clear(Color.White);
+                graphics.DrawString("Weight With Margin (Kg)", font, Brushes.Black, 20, 10);
+                double highest = Math.Max(1, bars.Max(b => b.weight));
+                int barWidth = 460 / bars.Count;
+                for (int i = 0; i < bars.Count; i++)
+                {
+                    int height = (int)(bars[i].weight / highest * 250);
+                    graphics.FillRectangle(Brushes.SteelBlue, 25 + i * barWidth, 300 - height, barWidth - 10, height);
+                    graphics.DrawString(bars[i].weight.ToF3(), font, Brushes.Black, 20 + i * barWidth, 285 - height);
+                    graphics.DrawString(bars[i].category, font, Brushes.Black, 20 + i * barWidth, 305);
+                }
+                chart.Save(AppDomain.CurrentDomain.BaseDirectory + "\\chart.png", ImageFormat.Png);
+            }
         }
 
         static void Print(params object[] fields) => Console.WriteLine(string.Join("\t", fields));

@@ -32,14 +32,14 @@ namespace DorreNex.Logic.Handlers
             //if detailed select, create each category in seperated sheets
             if (data.isDetailed) AppendCategorySheets(excelBook, data);
 
-            //Move summary sheet to first index
+            //Keep summary sheet at first index, category sheets after it in their order
             int lastIndex = excelBook.Worksheets.Count;
 
             // Each pass moves the sheet at index i to just after the current last sheet. Only the
-            // sheets that were at indices 1..lastIndex-1 get moved, so the sheet that was last
-            // ends up first. With three sheets [A, B, C], moving B and then A gives [C, B, A],
-            // which reverses the order of the sheets.
-            for (int i = lastIndex - 1; i >= 1; i--)
+            // sheets that were at indices 2..lastIndex-1 get moved, so the summary stays first and
+            // the category sheets behind it are reversed back: [Summary, C, B, A] becomes
+            // [Summary, A, B, C].
+            for (int i = lastIndex - 1; i > 1; i--)
             {
                 // This reads index lastIndex on every pass. After each move a different sheet sits
                 // there, so the anchor for the next move is always whatever is currently last.
