@@ -45,6 +45,15 @@ namespace Tests
         }
 
         [Fact]
+        public void OrderIsSavedAndAMissingIdIsRefused()
+        {
+            int mainId = repoCategory.GetRecords().Single(c => c.Name == "Main").ID;
+            Assert.True(repoCategory.UpdateCategoryOrder(mainId, 2));
+            Assert.Equal(2, repoCategory.GetRecords().Single(c => c.ID == mainId).Order);
+            Assert.False(repoCategory.UpdateCategoryOrder(99, 2));
+        }
+
+        [Fact]
         public void DeleteOfAMissingIdFails()
         {
             Assert.Equal(csEnum.DatabaseRecordDeleteResult.Failed, repoCategory.DeleteRecord(99, out string msg));

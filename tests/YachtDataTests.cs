@@ -105,6 +105,8 @@ namespace Tests
             Add(new LoadCaseItem { LoadCaseID = hydro.ID });
             Add(new LoadCaseItem { LoadCaseID = weight.ID });
             Add(new LoadCaseLink { HydroStabLoadCaseID = hydro.ID, WeightLoadCaseID = weight.ID });
+            Assert.Equal("Weight", repoLoadCase.GetById(weight.ID).Name);
+            Assert.Single(repoLoadCaseItem.GetLoadCaseItemsByLoadCaseId(weight.ID));
 
             repoLoadCase.DeleteLoadCase(weight.ID);
 

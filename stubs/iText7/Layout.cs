@@ -98,10 +98,10 @@ namespace iText.Layout.Element
         internal float[] fixedPosition;
 
         /// <summary>Adds the element to the page being written.</summary>
-        internal abstract void AddTo(PdfDocument pdf);
+        internal virtual void AddTo(PdfDocument pdf) { }
 
-        /// <summary>The element as the content of a cell whose text alignment it inherits.</summary>
-        internal virtual IElement InCell(TextAlignment? alignment) => null;
+        /// <summary>The element in iTextSharp, taking the text alignment of its cell where it has none.</summary>
+        internal virtual IElement ToElement(TextAlignment? alignment) => null;
     }
 
     /// <summary>The properties the report builders set, each returning the element for chaining.</summary>
@@ -133,8 +133,6 @@ namespace iText.Layout.Element
 
         public Text(string text) { Content = text; }
 
-        internal override void AddTo(PdfDocument pdf) => new Paragraph(this).AddTo(pdf);
-
         /// <summary>The text in its own font, size and colour, else its paragraph's (Helvetica, 12, black).</summary>
         internal Chunk ToChunk(Paragraph paragraph)
         {
@@ -163,7 +161,7 @@ namespace iText.Layout.Element
             return phrase;
         }
 
-        internal override IElement InCell(TextAlignment? alignment)
+        internal override IElement ToElement(TextAlignment? alignment)
         {
             var paragraph = new iTextSharp.text.Paragraph { SpacingBefore = marginTop, SpacingAfter = marginBottom };
             paragraph.Alignment = (int)(textAlignment ?? texts.Select(t => t.textAlignment).FirstOrDefault(a => a != null) ?? alignment ?? TextAlignment.LEFT);
@@ -173,7 +171,7 @@ namespace iText.Layout.Element
         internal override void AddTo(PdfDocument pdf)
         {
             if (fixedPosition == null)
-                pdf.Document.Add(InCell(null));
+                pdf.Document.Add(ToElement(null));
             else // one line whose box starts at the given bottom
                 ColumnText.ShowTextAligned(pdf.Writer.DirectContent, (int)(textAlignment ?? TextAlignment.LEFT), ToPhrase(new Phrase()),
                     fixedPosition[0], fixedPosition[1] + (fontSize ?? 12) * 0.3f, 0);
@@ -244,14 +242,12 @@ namespace iText.Layout.Element
             return this;
         }
 
-        internal override void AddTo(PdfDocument pdf) { }
-
         internal PdfPCell ToPdfPCell()
         {
             var cell = new PdfPCell { Rowspan = rowspan, Colspan = colspan, BackgroundColor = backgroundColor, VerticalAlignment = (int?)verticalAlignment ?? iTextSharp.text.Element.ALIGN_TOP };
             if (noBorder) cell.Border = iTextSharp.text.Rectangle.NO_BORDER;
             if (padding != null) cell.Padding = padding.Value;
-            foreach (AbstractElement element in content) cell.AddElement(element.InCell(textAlignment));
+            foreach (AbstractElement element in content) cell.AddElement(element.ToElement(textAlignment));
             return cell;
         }
     }
@@ -269,7 +265,7 @@ namespace iText.Layout.Element
             return this;
         }
 
-        internal override IElement InCell(TextAlignment? alignment)
+        internal override IElement ToElement(TextAlignment? alignment)
         {
             var image = iTextSharp.text.Image.GetInstance(data.Bytes);
             if (fit != null)
@@ -282,7 +278,7 @@ namespace iText.Layout.Element
 
         internal void DrawOn(PdfContentByte content)
         {
-            var image = (iTextSharp.text.Image)InCell(null);
+            var image = (iTextSharp.text.Image)ToElement(null);
             image.SetAbsolutePosition(fixedPosition[0], fixedPosition[1]);
             content.SaveState();
             content.SetGState(new PdfGState { FillOpacity = opacity });
@@ -293,7 +289,7 @@ namespace iText.Layout.Element
         internal override void AddTo(PdfDocument pdf)
         {
             if (fixedPosition == null)
-                pdf.Document.Add(InCell(null));
+                pdf.Document.Add(ToElement(null));
             else
                 DrawOn(pdf.Writer.DirectContent);
         }
