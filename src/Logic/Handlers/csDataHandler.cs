@@ -21,12 +21,13 @@ namespace DorreNex.Logic.Handlers
         /// </summary>
         internal static (double avgLCG, double avgTCG, double avgVCG, string totalWeightString, double totalWeight) GetAverageValues(List<WeightInfo> list)
         {
-            double totalWeight = list.Sum(w => w.Weight + w.Weight * (w.Margin ?? 0) / 100);
+            double WithMargin(WeightInfo w) => w.Weight + w.Weight * (w.Margin ?? 0) / 100;
+            double totalWeight = list.Sum(WithMargin);
             if (totalWeight == 0)
                 return (0, 0, 0, "", 0);
 
             double Average(System.Func<WeightInfo, double> centre) =>
-                System.Math.Round(list.Sum(w => (w.Weight + w.Weight * (w.Margin ?? 0) / 100) * centre(w)) / totalWeight, 3);
+                System.Math.Round(list.Sum(w => WithMargin(w) * centre(w)) / totalWeight, 3);
 
             return (Average(w => w.LCG), Average(w => w.TCG), Average(w => w.VCG), totalWeight.ToF3(), System.Math.Round(totalWeight, 3));
         }
