@@ -24,23 +24,25 @@ namespace Tests
         }
 
         [Fact]
-        public void RenameRewritesEveryRowThatNamesTheCategory()
+        public void RenameRewritesEveryRowOfTheCompanyThatNamesTheCategory()
         {
-            var yacht = AddYacht("Aurora");
             int hullId = repoCategory.GetRecords().Single(c => c.Name == "Hull").ID;
-            Weight(yacht.ID, "Hull", "Plate", 10);
-            Add(new Revision { YachtID = yacht.ID, Category = "Hull", Item = "Plate" });
-            var report = Add(new MonitoringReport { YachtID = yacht.ID, CreateDate = System.DateTime.Now });
-            Add(new MonitoringReportItem { MonitoringReportID = report.ID, ItemCategory = "Hull" });
+            foreach (var yacht in new[] { AddYacht("Aurora"), AddYacht("Borealis", 2) })
+            {
+                Weight(yacht.ID, "Hull", "Plate", 10);
+                Add(new Revision { YachtID = yacht.ID, Category = "Hull", Item = "Plate" });
+                var report = Add(new MonitoringReport { YachtID = yacht.ID, CreateDate = System.DateTime.Now });
+                Add(new MonitoringReportItem { MonitoringReportID = report.ID, ItemCategory = "Hull" });
+            }
 
             Assert.True(repoCategory.UpdateCategoryName(hullId, "Shell"));
 
             using (var db = new analyticsEntities())
             {
                 Assert.Equal("Shell", db.Category.Find(hullId).Name);
-                Assert.Equal("Shell", db.WeightInfo.Single().Category);
-                Assert.Equal("Shell", db.Revision.Single().Category);
-                Assert.Equal("Shell", db.MonitoringReportItem.Single().ItemCategory);
+                Assert.Equal(new[] { "Shell", "Hull" }, db.WeightInfo.OrderBy(w => w.YachtID).Select(w => w.Category));
+                Assert.Equal(new[] { "Shell", "Hull" }, db.Revision.OrderBy(r => r.YachtID).Select(r => r.Category));
+                Assert.Equal(new[] { "Shell", "Hull" }, db.MonitoringReportItem.OrderBy(m => m.MonitoringReport.YachtID).Select(m => m.ItemCategory));
             }
         }
 

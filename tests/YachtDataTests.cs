@@ -122,12 +122,15 @@ namespace Tests
     public class RevisionTests : DatabaseTest
     {
         [Fact]
-        public void NewRevisionNumberFollowsTheHighestHullRevision()
+        public void NewRevisionNumberFollowsTheYachtsHighestRevisionAfterTheHullIsRenamed()
         {
             var yacht = AddYacht("Aurora");
             Assert.Equal(1, repoRevision.GetNewRevNumber(yacht.ID));
             Add(new Revision { YachtID = yacht.ID, Category = "Hull", RevNumber = 3 });
-            Add(new Revision { YachtID = yacht.ID, Category = "Main", RevNumber = 7 });
+            Add(new Revision { YachtID = AddYacht("Borealis").ID, Category = "Hull", RevNumber = 7 });
+
+            repoCategory.UpdateCategoryName(repoCategory.GetRecords().Single(c => c.Name == "Hull").ID, "Shell");
+
             Assert.Equal(4, repoRevision.GetNewRevNumber(yacht.ID));
         }
     }

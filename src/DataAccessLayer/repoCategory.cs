@@ -9,8 +9,8 @@ namespace DorreNex.DataAccessLayer
     {
         /// <summary>
         /// Other tables store the category by name, not ID, so renaming must rewrite every matching
-        /// WeightInfo, Revision and MonitoringReportItem row. Returns false when the ID is missing
-        /// or any step throws.
+        /// WeightInfo, Revision and MonitoringReportItem row of the category's company. Returns
+        /// false when the ID is missing or any step throws.
         /// </summary>
         public static bool UpdateCategoryName(int categoryId, string name)
         {
@@ -28,9 +28,13 @@ namespace DorreNex.DataAccessLayer
                     string oldName = entry.Name;
                     entry.Name = name;  // Yeni adı bas
 
+                    // Other companies may have a category of the same name: only the rows of this
+                    // company's yachts are rewritten.
+                    List<int> yachtIds = en.Yacht.Where(y => y.CompanyID == entry.CompanyID).Select(y => y.ID).ToList();
+
                     // 3. WeightInfo
                     var weightInfos = en.WeightInfo
-                                        .Where(x => x.Category == oldName)
+                                        .Where(x => x.Category == oldName && yachtIds.Contains(x.YachtID))
                                         .ToList();
                     foreach (var w in weightInfos)
                     {
@@ -39,7 +43,7 @@ namespace DorreNex.DataAccessLayer
 
                     // 4. Revision
                     var revs = en.Revision
-                                 .Where(x => x.Category == oldName)
+                                 .Where(x => x.Category == oldName && yachtIds.Contains(x.YachtID))
                                  .ToList();
                     foreach (var r in revs)
                     {
@@ -48,7 +52,7 @@ namespace DorreNex.DataAccessLayer
 
                     // 5. MonitoringReportItem
                     var mrItems = en.MonitoringReportItem
-                                    .Where(x => x.ItemCategory == oldName)
+                                    .Where(x => x.ItemCategory == oldName && yachtIds.Contains(x.MonitoringReport.YachtID))
                                     .ToList();
                     foreach (var m in mrItems)
                     {

@@ -14,14 +14,12 @@ namespace DorreNex.DataAccessLayer
         {
             using (var db = new analyticsEntities())
             {
-                // Revision stores the category by name, so renaming "Hull" through
-                // UpdateCategoryName also renames these rows, and this fixed name then matches
-                // none of them, so numbering restarts at 1.
-                string category = "Hull";
+                // Revision stores the category by name, and UpdateCategoryName renames these rows,
+                // so the highest number is looked for in every category of the yacht.
 
                 // En büyük RevNumber’ı arama
                 var existing = db.Revision
-                                 .Where(r => r.YachtID == yachtId && r.Category == category)
+                                 .Where(r => r.YachtID == yachtId)
                                  .OrderByDescending(q => q.RevNumber)
                                  .FirstOrDefault();
 
