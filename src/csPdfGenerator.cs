@@ -10,6 +10,7 @@ using iText.Layout.Borders;
 using iText.Layout.Element;
 using iText.Layout.Properties;
 using DorreNex.DataAccessLayer;
+using DorreNex.Logic.Extensions;
 using DorreNex.Logic.Handlers;
 using DorreNex.Properties;
 using System;
@@ -395,15 +396,15 @@ namespace DorreNex
                     loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Location)));
 
                 if (selectedColumns.Contains("Margin"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Margin.Value.ToString("F2"))));
+                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Margin ?? 0).ToString("F2"))));
 
                 // The printed weight includes the margin: a weight of 200 with a margin of 5 gives
-                // 200 + 200 × 0.05 = 210.00.
+                // 200 + 200 × 0.05 = 210.00. No margin counts as 0, as in GetAverageValues.
                 if (selectedColumns.Contains("Weight"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Weight + w.Weight * (w.Margin / 100)).Value.ToString("F2"))));
+                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Weight + w.Weight * ((w.Margin ?? 0) / 100)).ToString("F2"))));
 
                 if (selectedColumns.Contains("AreaDensity"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Area.Value.ToString("F2") + "/" + w.Density.Value.ToString("F2"))));
+                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Area ?? 0).ToString("F2") + "/" + (w.Density ?? 0).ToString("F2"))));
 
                 if (selectedColumns.Contains("LCG"))
                     loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.LCG.ToString("F2"))));
@@ -434,7 +435,7 @@ namespace DorreNex
 
             // Tablo başlıkları
             loadTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Load Type")));
-            loadTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Weight(Kg)")));
+            loadTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Weight(Tonne)")));
             loadTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("LCG")));
             loadTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("TCG")));
             loadTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("VCG")));
@@ -502,11 +503,10 @@ namespace DorreNex
             foreach (ListViewItem item in listView.Items)
             {
                 // SubItems[1] is read as the weight column; rows whose weight text is empty or
-                // starts with "0" are left out, so a weight such as "0.5" is skipped as well as
-                // "0".
+                // reads as zero are left out, while a weight such as "0.5" is kept.
                 string weightCell = item.SubItems[1].Text.Trim();
 
-                if (string.IsNullOrWhiteSpace(weightCell) || weightCell.StartsWith("0"))
+                if (string.IsNullOrWhiteSpace(weightCell) || DoubleExtensions.ToInvariantF3(weightCell) == "0.000")
                     continue;
 
                 for (int i = 0; i < columnCount; i++) // Son 3 sütun hariç

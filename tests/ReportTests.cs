@@ -25,6 +25,7 @@ namespace Tests
             var yacht = AddYacht("Aurora");
             Weight(yacht.ID, "Hull", "Keel", 9000, 12);
             Weight(yacht.ID, "Main", "Engine", 0);
+            Add(new WeightInfo { YachtID = yacht.ID, Category = "Consumables Vb", Item = "Water", Weight = 0.5 });
             Add(new LoadCase { YachtID = yacht.ID, Name = "Departure", Source = "Weight", TotalMassTonne = 150.5, CreateDate = DateTime.Now });
         }
 
@@ -37,16 +38,18 @@ namespace Tests
         }
 
         [Fact]
-        public void PdfHoldsTheYachtItsLoadCasesAndAPagePerCategory()
+        public void PdfHoldsTheYachtItsLoadCasesInTonnesAndAPagePerCategory()
         {
             Program.Report(new[] { "Aurora", "5", "75", "detailed" }, csPdfGenerator.generatePdf);
 
             string text = PdfText();
             Assert.Contains("Aurora WEIGHT CALCULATION", text);
             Assert.Contains("LOAD CONDITIONS", text);
+            Assert.Contains("Weight(Tonne)", text);
             Assert.Contains("150.500", text);
             Assert.Contains("Total Weight: 9000 Kg", text);
             Assert.Contains("Keel", text);
+            Assert.Contains("Water", text);
         }
 
         [Fact]
@@ -64,11 +67,13 @@ namespace Tests
 
             using (var book = new XLWorkbook(ExcelPath))
             {
-                Assert.Equal(new[] { "Summary", "Main", "Hull" }, book.Worksheets.OrderBy(s => s.Position).Select(s => s.Name));
+                Assert.Equal(new[] { "Summary", "Main", "Hull", "Consumables Vb" }, book.Worksheets.OrderBy(s => s.Position).Select(s => s.Name));
                 IXLWorksheet summary = book.Worksheet(1);
                 Assert.Equal(new[] { "Consumables Vb", "Hull", "Main" }, new[] { 15, 16, 17 }.Select(row => summary.Cell(row, 2).GetString()));
                 Assert.Equal(9000, summary.Cell(16, 3).GetDouble());
                 Assert.Equal("Keel", book.Worksheet("Hull").Cell(8, 4).GetString());
+                Assert.Equal(0.5, book.Worksheet("Consumables Vb").Cell(8, 8).GetDouble());
+                Assert.Equal("Weight (Tonne)", summary.Cell(40, 15).GetString());
             }
         }
     }

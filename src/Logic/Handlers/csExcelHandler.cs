@@ -23,58 +23,63 @@ namespace DorreNex.Logic.Handlers
             excelApp.DisplayAlerts = false;
 
 
-            // Create a new workbook
-            Excel.Workbook excelBook = excelApp.Workbooks.Add(Type.Missing);
-
-            // Create Summary Sheet as Active
-            CreateSummarySheet(excelBook, data);
-
-            //if detailed select, create each category in seperated sheets
-            if (data.isDetailed) AppendCategorySheets(excelBook, data);
-
-            //Keep summary sheet at first index, category sheets after it in their order
-            int lastIndex = excelBook.Worksheets.Count;
-
-            // Each pass moves the sheet at index i to just after the current last sheet. Only the
-            // sheets that were at indices 2..lastIndex-1 get moved, so the summary stays first and
-            // the category sheets behind it are reversed back: [Summary, C, B, A] becomes
-            // [Summary, A, B, C].
-            for (int i = lastIndex - 1; i > 1; i--)
+            try
             {
-                // This reads index lastIndex on every pass. After each move a different sheet sits
-                // there, so the anchor for the next move is always whatever is currently last.
-                Excel.Worksheet FirstSheet = (Excel.Worksheet)excelBook.Worksheets[lastIndex];
-                Excel.Worksheet LastSheet = (Excel.Worksheet)excelBook.Worksheets[i];
-                LastSheet.Move(Type.Missing, FirstSheet);
+                // Create a new workbook
+                Excel.Workbook excelBook = excelApp.Workbooks.Add(Type.Missing);
+
+                // Create Summary Sheet as Active
+                CreateSummarySheet(excelBook, data);
+
+                //if detailed select, create each category in seperated sheets
+                if (data.isDetailed) AppendCategorySheets(excelBook, data);
+
+                //Keep summary sheet at first index, category sheets after it in their order
+                int lastIndex = excelBook.Worksheets.Count;
+
+                // Each pass moves the sheet at index i to just after the current last sheet. Only the
+                // sheets that were at indices 2..lastIndex-1 get moved, so the summary stays first and
+                // the category sheets behind it are reversed back: [Summary, C, B, A] becomes
+                // [Summary, A, B, C].
+                for (int i = lastIndex - 1; i > 1; i--)
+                {
+                    // This reads index lastIndex on every pass. After each move a different sheet sits
+                    // there, so the anchor for the next move is always whatever is currently last.
+                    Excel.Worksheet FirstSheet = (Excel.Worksheet)excelBook.Worksheets[lastIndex];
+                    Excel.Worksheet LastSheet = (Excel.Worksheet)excelBook.Worksheets[i];
+                    LastSheet.Move(Type.Missing, FirstSheet);
+                }
+
+
+                // Save the workbook to the desktop
+                Excel.Worksheet tempSheet = (Excel.Worksheet)excelBook.Worksheets[1];
+                tempSheet.Activate();
+
+                // The file name is built from the yacht name and the day's date. A second report on
+                // the same day for the same yacht targets the same path, and DisplayAlerts being false
+                // means Excel raises no overwrite prompt.
+                excelBook.SaveAs(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + String.Format("\\{0}_WeightReport_{1:dd.MM.yyyy}.xlsx", data.yachtName,DateTime.Now),
+                                              Excel.XlFileFormat.xlOpenXMLWorkbook,
+                                              Type.Missing,
+                                              Type.Missing,
+                                              false,
+                                              false,
+                                              Excel.XlSaveAsAccessMode.xlNoChange,
+                                              Type.Missing,
+                                              Type.Missing,
+                                              Type.Missing,
+                                              Type.Missing,
+                                              Type.Missing);
+
+
+                // Close the workbook
+                excelBook.Close(Type.Missing, Type.Missing, Type.Missing);
             }
-
-
-            // Save the workbook to the desktop
-            Excel.Worksheet tempSheet = (Excel.Worksheet)excelBook.Worksheets[1];
-            tempSheet.Activate();
-
-            // The file name is built from the yacht name and the day's date. A second report on
-            // the same day for the same yacht targets the same path, and DisplayAlerts being false
-            // means Excel raises no overwrite prompt.
-            excelBook.SaveAs(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + String.Format("\\{0}_WeightReport_{1:dd.MM.yyyy}.xlsx", data.yachtName,DateTime.Now),
-                                          Excel.XlFileFormat.xlOpenXMLWorkbook,
-                                          Type.Missing,
-                                          Type.Missing,
-                                          false,
-                                          false,
-                                          Excel.XlSaveAsAccessMode.xlNoChange,
-                                          Type.Missing,
-                                          Type.Missing,
-                                          Type.Missing,
-                                          Type.Missing,
-                                          Type.Missing);
-
-
-            // Close the workbook
-            excelBook.Close(Type.Missing, Type.Missing, Type.Missing);
-
-            // Close the Excel
-            excelApp.Quit();
+            finally
+            {
+                // Close the Excel
+                excelApp.Quit();
+            }
         }
 
         private static void AppendCategorySheets(Workbook excelworkBook, reportData data)
@@ -96,7 +101,7 @@ namespace DorreNex.Logic.Handlers
             // Each new category sheet is inserted directly after sheet 1. So the category sheets
             // appear in reverse of the order they are enumerated from db.Category.
             Excel.Worksheet excelCatSheet = excelworkBook.Sheets.Add(After: excelworkBook.Sheets[1]);
-            // Excel rejects the characters \ / ? * [ ] in sheet names and limits names to 31
+            // Excel rejects the characters \ / ? * [ ] : in sheet names and limits names to 31
             // characters. The name is cleaned here first, but two categories that clean or
             // truncate to the same name would still collide.
             excelCatSheet.Name = getSheetName(catRec.Name);
@@ -133,7 +138,7 @@ namespace DorreNex.Logic.Handlers
         {
             // Only the characters that Excel forbids are stripped. A name that becomes empty after
             // stripping is still assigned as is.
-            name = name.Replace("\\", "").Replace("/", "").Replace("?", "").Replace("*", "").Replace("[", "").Replace("]", "");
+            name = name.Replace("\\", "").Replace("/", "").Replace("?", "").Replace("*", "").Replace("[", "").Replace("]", "").Replace(":", "");
             
             //31 character sheet name limit on Excel
             if (name.Length > 31) return name.Substring(0, 31);
@@ -147,15 +152,13 @@ namespace DorreNex.Logic.Handlers
             if (columns.Contains("Item")) list.Add(weightInfo.Item);
             if (columns.Contains("Brand")) list.Add(weightInfo.Brand);
             if (columns.Contains("Location")) list.Add(weightInfo.Location);
-            // Margin, Area and Density are read through .Value, so a record where any of these is
-            // null throws when that column is selected.
-            if (columns.Contains("Margin")) list.Add(weightInfo.Margin.Value.ToString("F2"));
+            // An empty Margin, Area or Density is written as 0, as GetAverageValues counts it.
+            if (columns.Contains("Margin")) list.Add((weightInfo.Margin ?? 0).ToString("F2"));
             // Weight is reported with the margin added: Weight + Weight × Margin / 100. For
-            // example, 200 kg with a 10% margin gives 200 + 20 = 220.00. If either operand is
-            // null, the lifted result is null and .Value throws.
+            // example, 200 kg with a 10% margin gives 200 + 20 = 220.00.
             if (columns.Contains("Weight")) list.Add(
-                                (weightInfo.Weight + (weightInfo.Weight * (weightInfo.Margin / 100))).Value.ToString("F2"));
-            if (columns.Contains("AreaDensity")) list.Add(weightInfo.Area.Value.ToString("F2")+'/'+ weightInfo.Density.Value.ToString("F2"));
+                                (weightInfo.Weight + (weightInfo.Weight * ((weightInfo.Margin ?? 0) / 100))).ToString("F2"));
+            if (columns.Contains("AreaDensity")) list.Add((weightInfo.Area ?? 0).ToString("F2")+'/'+ (weightInfo.Density ?? 0).ToString("F2"));
             if (columns.Contains("LCG")) list.Add(weightInfo.LCG.ToString("F2"));
             if (columns.Contains("TCG")) list.Add(weightInfo.TCG.ToString("F2"));
             if (columns.Contains("VCG")) list.Add(weightInfo.VCG.ToString("F2"));
@@ -245,7 +248,7 @@ namespace DorreNex.Logic.Handlers
 
             // The load-condition table starts at row 40, column 14. Its header row sits below the
             // margin line at row 38, in the area the chart image is pasted from column 14 onward.
-            addTableRow(ref excelSheet, new List<string>() { "Load Type", "Weight (Kg)", "LCG", "TCG", "VCG" }, ref rowCount, columnIndex, 10, true, true);
+            addTableRow(ref excelSheet, new List<string>() { "Load Type", "Weight (Tonne)", "LCG", "TCG", "VCG" }, ref rowCount, columnIndex, 10, true, true);
 
             using (analyticsEntities db = new analyticsEntities())
             {
