@@ -63,6 +63,8 @@ namespace Tests
         [Fact]
         public void ExcelHasTheSummaryFirstWithACategoryRowFrom15AndASheetPerCategory()
         {
+            AddYacht("Borealis", 2);
+            Add(new Category { Name = "Hull", CompanyID = 2 });
             Program.Report(new[] { "Aurora", "5", "75", "detailed" }, csExcelHandler.GenerateReport);
 
             using (var book = new XLWorkbook(ExcelPath))

@@ -86,7 +86,7 @@ namespace DorreNex.Logic.Handlers
         {
             using (analyticsEntities db = new analyticsEntities())
             {
-                foreach (Category catRec in db.Category)
+                foreach (Category catRec in db.Category.Where(c => c.CompanyID == csAppConfig.CompanyID))
                 {
                     List<WeightInfo> RecordList = db.WeightInfo.Where(r => r.YachtID == data.yachtID && r.Category == catRec.Name).ToList();
                     appendCategorySheet(RecordList, catRec, excelworkBook);
