@@ -45,15 +45,15 @@ namespace DorreNex.Logic.Handlers
                 {
                     // This reads index lastIndex on every pass. After each move a different sheet sits
                     // there, so the anchor for the next move is always whatever is currently last.
-                    Excel.Worksheet FirstSheet = (Excel.Worksheet)excelBook.Worksheets[lastIndex];
-                    Excel.Worksheet LastSheet = (Excel.Worksheet)excelBook.Worksheets[i];
-                    LastSheet.Move(Type.Missing, FirstSheet);
+                    Excel.Worksheet LastSheet = (Excel.Worksheet)excelBook.Worksheets[lastIndex];
+                    Excel.Worksheet MovedSheet = (Excel.Worksheet)excelBook.Worksheets[i];
+                    MovedSheet.Move(Type.Missing, LastSheet);
                 }
 
 
                 // Save the workbook to the desktop
-                Excel.Worksheet tempSheet = (Excel.Worksheet)excelBook.Worksheets[1];
-                tempSheet.Activate();
+                Excel.Worksheet summarySheet = (Excel.Worksheet)excelBook.Worksheets[1];
+                summarySheet.Activate();
 
                 // The file name is built from the yacht name and the day's date. A second report on
                 // the same day for the same yacht targets the same path, and DisplayAlerts being false
@@ -116,10 +116,7 @@ namespace DorreNex.Logic.Handlers
             addTableRow(ref excelCatSheet, new List<string>() { "Average" }, ref RowCount, 4, 12, true, false);
 
             var avgResult = csDataHandler.GetAverageValues(recordList);
-            var _LCG = avgResult.avgLCG;
-            var _TCG = avgResult.avgTCG;
-            var _VCG = avgResult.avgVCG;
-            addTableRow(ref excelCatSheet, new List<string>() { "LCG: " + _LCG, "TCG: " + _TCG, "VCG: " + _VCG }, ref RowCount, 4, 12, true, false);
+            addTableRow(ref excelCatSheet, new List<string>() { "LCG: " + avgResult.avgLCG, "TCG: " + avgResult.avgTCG, "VCG: " + avgResult.avgVCG }, ref RowCount, 4, 12, true, false);
 
             RowCount++;
 
@@ -214,7 +211,7 @@ namespace DorreNex.Logic.Handlers
             SetSummaryColumnHeaders(ref excelSummary);
 
             //Set Summary Category Table Values
-            SetSummartCategoryTableValues(ref excelSummary, data);
+            SetSummaryCategoryTableValues(ref excelSummary, data);
 
             //Insert Distribution Graph
             InsertDistributionGraph(ref excelSummary, data);
@@ -306,16 +303,16 @@ namespace DorreNex.Logic.Handlers
         {
             ///////INSERT CHART IMAGE
 
-            Bitmap bmMyLogoImage = new Bitmap(AppDomain.CurrentDomain.BaseDirectory + "\\chart.png");
-            System.Windows.Forms.Clipboard.SetImage(bmMyLogoImage);
-            Excel.Range cellrangeLogo = excelSheet.Cells[1, 14];
-            excelSheet.Paste(cellrangeLogo);
+            Bitmap bmChartImage = new Bitmap(AppDomain.CurrentDomain.BaseDirectory + "\\chart.png");
+            System.Windows.Forms.Clipboard.SetImage(bmChartImage);
+            Excel.Range cellrangeChart = excelSheet.Cells[1, 14];
+            excelSheet.Paste(cellrangeChart);
             // The clipboard is cleared and the bitmap disposed only after the paste, since Paste
             // reads the clipboard contents.
             System.Windows.Forms.Clipboard.Clear();
-            bmMyLogoImage.Dispose();
+            bmChartImage.Dispose();
         }
-        private static void SetSummartCategoryTableValues(ref Excel.Worksheet excelSheet, reportData data)
+        private static void SetSummaryCategoryTableValues(ref Excel.Worksheet excelSheet, reportData data)
         {
             int columnCount = data.listView.Columns.Count;
             int rowIndex = 15;
