@@ -67,12 +67,12 @@ namespace DorreNex
                 .SetTextAlignment(TextAlignment.CENTER)
                 .SetFont(boldFont);
 
-            Cell departmentCell = new Cell()
+            Cell shipCell = new Cell()
                 .Add(shipParagraph)
                 .SetBorder(Border.NO_BORDER)
                 .SetVerticalAlignment(VerticalAlignment.MIDDLE);
 
-            headerTable.AddCell(departmentCell);
+            headerTable.AddCell(shipCell);
 
             // 🔹 Date and revision
             Paragraph dateParagraph = new Paragraph()
@@ -177,12 +177,12 @@ namespace DorreNex
             var imageConverter = new ImageConverter();
             var logoData = imageConverter.ConvertTo(Resources.Logo, typeof(byte[])) as byte[];
 
-            Image footerImage = new Image(ImageDataFactory.Create(logoData))
+            Image image = new Image(ImageDataFactory.Create(logoData))
             .SetWidth(300)
             .SetHorizontalAlignment(HorizontalAlignment.LEFT)
             .SetFixedPosition(0, 500);
 
-            document.Add(footerImage);
+            document.Add(image);
 
             document.Add(new Paragraph(new Text("\n")));
             document.Add(new Paragraph(new Text("\n")));
@@ -246,9 +246,9 @@ namespace DorreNex
             document.Add(new AreaBreak(AreaBreakType.NEXT_PAGE));
 
             // Chart eklendiği yer
-            footerImage = new Image(ImageDataFactory.Create(AppDomain.CurrentDomain.BaseDirectory + "\\chart.png"))
+            image = new Image(ImageDataFactory.Create(AppDomain.CurrentDomain.BaseDirectory + "\\chart.png"))
                 .SetTextAlignment(TextAlignment.RIGHT);
-            document.Add(footerImage);
+            document.Add(image);
 
             document.Add(new AreaBreak(AreaBreakType.NEXT_PAGE));
 
@@ -346,36 +346,36 @@ namespace DorreNex
 
             // The column count follows the selected columns. Every header and row branch below
             // must test the same names in the same order, or cells shift into the wrong columns.
-            Table loadCase = new Table(selectedColumns.Count, false)
+            Table categoryTable = new Table(selectedColumns.Count, false)
                 .SetHorizontalAlignment(HorizontalAlignment.CENTER);
 
-            loadCase.SetWidth(500);
+            categoryTable.SetWidth(500);
 
             if (selectedColumns.Contains("Item"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Item")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Item")));
 
             if (selectedColumns.Contains("Location"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Location")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Location")));
 
             if (selectedColumns.Contains("Margin"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Margin(%)")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Margin(%)")));
 
             if (selectedColumns.Contains("Weight"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Weight With Margin(Kg)")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Weight With Margin(Kg)")));
 
             if (selectedColumns.Contains("AreaDensity"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("AreaDensity")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("AreaDensity")));
 
             if (selectedColumns.Contains("LCG"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("LCG")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("LCG")));
 
             if (selectedColumns.Contains("TCG"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("TCG")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("TCG")));
 
             if (selectedColumns.Contains("VCG"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("VCG")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("VCG")));
             if (selectedColumns.Contains("Brand"))
-                loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Brand")));
+                categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph("Brand")));
 
 
 
@@ -390,36 +390,36 @@ namespace DorreNex
                     continue;
 
                 if (selectedColumns.Contains("Item"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Item)));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Item)));
 
                 if (selectedColumns.Contains("Location"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Location)));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Location)));
 
                 if (selectedColumns.Contains("Margin"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Margin ?? 0).ToString("F2"))));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Margin ?? 0).ToString("F2"))));
 
                 // The printed weight includes the margin: a weight of 200 with a margin of 5 gives
                 // 200 + 200 × 0.05 = 210.00. No margin counts as 0, as in GetAverageValues.
                 if (selectedColumns.Contains("Weight"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Weight + w.Weight * ((w.Margin ?? 0) / 100)).ToString("F2"))));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Weight + w.Weight * ((w.Margin ?? 0) / 100)).ToString("F2"))));
 
                 if (selectedColumns.Contains("AreaDensity"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Area ?? 0).ToString("F2") + "/" + (w.Density ?? 0).ToString("F2"))));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph((w.Area ?? 0).ToString("F2") + "/" + (w.Density ?? 0).ToString("F2"))));
 
                 if (selectedColumns.Contains("LCG"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.LCG.ToString("F2"))));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.LCG.ToString("F2"))));
 
                 if (selectedColumns.Contains("TCG"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.TCG.ToString("F2"))));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.TCG.ToString("F2"))));
 
                 if (selectedColumns.Contains("VCG"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.VCG.ToString("F2"))));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.VCG.ToString("F2"))));
 
                 if (selectedColumns.Contains("Brand"))
-                    loadCase.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Brand)));
+                    categoryTable.AddCell(new Cell(1, 1).SetTextAlignment(TextAlignment.CENTER).Add(new Paragraph(w.Brand)));
             }
 
-            document.Add(loadCase);
+            document.Add(categoryTable);
 
         }
 
