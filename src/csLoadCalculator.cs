@@ -73,7 +73,7 @@ namespace DorreNex
                                                 int UreaRate, int BilgeRate, int BSRate)
         {
             double MassFuelOil = 0;
-            double MassWasterWater = 0;
+            double MassBlackWater = 0;
             double MassGreyWater = 0;
             double MassFreshWater = 0;
             double MassLubOil = 0;
@@ -106,7 +106,7 @@ namespace DorreNex
                 }
                 else if (item.Item.Contains("BW"))
                 {
-                    MassWasterWater += item.Weight;
+                    MassBlackWater += item.Weight;
 
                     X += (item.Weight * BWRate / 100) * item.LCG;
                     Y += (item.Weight * BWRate / 100) * item.TCG;
@@ -182,7 +182,7 @@ namespace DorreNex
             // The rate is applied to each group's summed mass. This equals the per-item sums
             // because the scaling is linear, so Weight and the moments describe the same loaded
             // state.
-            double TotalMass = ((MassFuelOil * FuelRate / 100) + (MassWasterWater * BWRate / 100) + (MassGreyWater * GWRate / 100) + (MassFreshWater * FWRate / 100) + (MassLubOil * LORate / 100) + (MassDirtyOil * DORate / 100) +
+            double TotalMass = ((MassFuelOil * FuelRate / 100) + (MassBlackWater * BWRate / 100) + (MassGreyWater * GWRate / 100) + (MassFreshWater * FWRate / 100) + (MassLubOil * LORate / 100) + (MassDirtyOil * DORate / 100) +
                                (MassAdditionalLoad * 100 / 100) + (MassUrea * UreaRate / 100) + (MassBilgeH * BilgeRate / 100) + (MassBlackS * BSRate / 100));
 
             return (new LoadCondVals { Weight = TotalMass, LCGM = X, TCGM = Y, VCGM = Z });
@@ -195,7 +195,7 @@ namespace DorreNex
                                               int UreaRate, int BilgeRate, int BSRate)
         {
             double MassFuelOil = 0;
-            double MassWasterWater = 0;
+            double MassBlackWater = 0;
             double MassGreyWater = 0;
             double MassFreshWater = 0;
             double MassLubOil = 0;
@@ -222,7 +222,7 @@ namespace DorreNex
                 }
                 else if (item.Item.Contains("BW"))
                 {
-                    MassWasterWater += item.Weight;
+                    MassBlackWater += item.Weight;
 
                     X += (item.Weight * BWRate / 100) * item.LCG;
                     Y += (item.Weight * BWRate / 100) * item.TCG;
@@ -295,7 +295,7 @@ namespace DorreNex
                 }
             }
 
-            double TotalMass = ((MassFuelOil * FuelRate / 100) + (MassWasterWater * BWRate / 100) + (MassGreyWater * GWRate / 100) + (MassFreshWater * FWRate / 100) + (MassLubOil * LORate / 100) + (MassDirtyOil * DORate / 100) +
+            double TotalMass = ((MassFuelOil * FuelRate / 100) + (MassBlackWater * BWRate / 100) + (MassGreyWater * GWRate / 100) + (MassFreshWater * FWRate / 100) + (MassLubOil * LORate / 100) + (MassDirtyOil * DORate / 100) +
                                (MassAdditionalLoad * 100 / 100) + (MassUrea * UreaRate / 100) + (MassBilgeH * BilgeRate / 100) + (MassBlackS * BSRate / 100));
 
             return (new LoadCondVals { Weight = TotalMass, LCGM = X, TCGM = Y, VCGM = Z });
